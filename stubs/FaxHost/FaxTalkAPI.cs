@@ -20,7 +20,6 @@ namespace FaxTalkAPILib
             public string CoverPage = "", Subject = "", CoverText = "", Date = "", Time = "";
         }
 
-        private const short SentFolder = 6;
         private Fax m_fax = new Fax();
         private List<string> m_entryIDs;
         private string[] m_spooledJobs;
@@ -40,7 +39,7 @@ namespace FaxTalkAPILib
         /* Sets up the session: the store's folders. The fax built so far is kept. */
         public void Init()
         {
-            foreach (string sFolder in new[] { "CoverSheets", "Spool", "3", SentFolder.ToString() })
+            foreach (string sFolder in new[] { "CoverSheets", "Spool", Store.ReceivedFolder.ToString(), Store.SentFolder.ToString() })
             {
                 Directory.CreateDirectory(Store.Folder(sFolder));
             }
@@ -84,11 +83,11 @@ namespace FaxTalkAPILib
                 + (fax.UseCover == 1 ? 1 : 0);
             DateTime now = DateTime.Now;
             List<string> entryIDs = new List<string>();
-            Directory.CreateDirectory(Store.Folder(SentFolder.ToString()));
+            string sSentFolder = Store.Folder(Store.SentFolder.ToString());
             foreach (string[] recipient in fax.Recipients)
             {
                 string sEntryID = Store.NewEntryID();
-                Store.Write(Path.Combine(Store.Folder(SentFolder.ToString()), sEntryID + ".txt"), new Dictionary<string, string>
+                Store.Write(Path.Combine(sSentFolder, sEntryID + ".txt"), new Dictionary<string, string>
                 {
                     { "Number", recipient[0] }, { "To", recipient[1] }, { "Company", recipient[2] },
                     { "Subject", fax.Subject }, { "Hold", fax.Hold.ToString() },

@@ -7,7 +7,6 @@ namespace FaxTalkAPILib
 {
     public class FaxTalkEvents
     {
-        private const short ReceivedFolder = 3, SentFolder = 6;
         private const int FaxReceived = 8192, FaxSent = 16384;
         private HashSet<string> m_reported = new HashSet<string>();
         private uint m_nEventMask;
@@ -18,7 +17,7 @@ namespace FaxTalkAPILib
         public void Open(int nEventCookie, uint nOptions, uint nEventMask)
         {
             m_nEventMask = nEventMask;
-            m_reported = new HashSet<string>(Store.EntryIDs(ReceivedFolder).Concat(Store.EntryIDs(SentFolder)));
+            m_reported = new HashSet<string>(Store.EntryIDs(Store.ReceivedFolder).Concat(Store.EntryIDs(Store.SentFolder)));
         }
 
         /* The next new entry as an event with its Status as the reason and "event;reason;entry ID" as
@@ -26,9 +25,9 @@ namespace FaxTalkAPILib
         public void GetEventRaw(ref int nEventID, ref int nReason, ref string sRaw)
         {
             nEventID = 0;
-            foreach (short nFolder in new[] { ReceivedFolder, SentFolder })
+            foreach (short nFolder in new[] { Store.ReceivedFolder, Store.SentFolder })
             {
-                int nEvent = nFolder == ReceivedFolder ? FaxReceived : FaxSent;
+                int nEvent = nFolder == Store.ReceivedFolder ? FaxReceived : FaxSent;
                 foreach (string sEntryID in Store.EntryIDs(nFolder))
                 {
                     if (!m_reported.Add(sEntryID) || (m_nEventMask & nEvent) == 0) continue;

@@ -9,6 +9,9 @@ namespace FaxTalkAPILib
 {
     internal static class Store
     {
+        /* The log folders: received faxes and sent ones. */
+        internal const short ReceivedFolder = 3, SentFolder = 6;
+
         internal static string Root
         {
             get
