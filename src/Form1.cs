@@ -10,6 +10,7 @@ namespace FaxTalkAPIClient
     {
         protected FaxTalkAPI m_ft;
         private Font printFont;
+        private short m_nRecipients;
 
         public Form1()
         {
@@ -30,11 +31,12 @@ namespace FaxTalkAPIClient
                 m_ft.EnableDiagnostics = true;
                 m_ft.Init();
             }
-            catch
+            catch (Exception ex)
             {
-                // If setup throws, attaching is disabled for the rest of the form's life, because
-                // nothing enables it again.
+                // If setup throws, the error is shown and attaching is disabled for the rest of the
+                // form's life, because nothing enables it again.
                 btnAttach.Enabled = false;
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -63,13 +65,14 @@ namespace FaxTalkAPIClient
                 return;
             }            
             Init();
+            m_nRecipients = 0;
             foreach (DataGridViewRow row in gridRecips.Rows)
             {
                 try
                 {
                     // The blank new-row line and any row with an empty Number cell have a null
-                    // Value, so ToString throws. The empty catch then skips that row instead of
-                    // aborting the send.
+                    // Value, so ToString throws. The catch then skips that row instead of aborting
+                    // the send, and shows the error of a row that has a number.
                     string nr = row.Cells["Number"].Value.ToString();
                     if (nr.Length > 0)
                     {
@@ -77,11 +80,12 @@ namespace FaxTalkAPIClient
                         if (row.Cells["Company"].Value != null) m_ft.Company = row.Cells["Company"].Value.ToString();
                         if (row.Cells["To"].Value != null) m_ft.To = row.Cells["To"].Value.ToString();
                         m_ft.AddRecipient();
+                        m_nRecipients++;
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    if (row.Cells["Number"].Value != null) MessageBox.Show(ex.Message);
                 }
             }
 
@@ -195,7 +199,11 @@ namespace FaxTalkAPIClient
                     this.printDocument1.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.pd_PrintPage);
                     printDocument1.Print();
                 }
-                finally { }
+                finally
+                {
+                    this.printDocument1.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(this.pd_PrintPage);
+                    this.printFont.Dispose();
+                }
             }
             catch(Exception ex)
             {
@@ -248,9 +256,9 @@ namespace FaxTalkAPIClient
             comboIndexIDs.Items.Clear();
             try
             {
-                // Rows.Count includes the grid's blank new-row line, hence the minus one. With
-                // three filled rows, Count is 4 and indexes 0 to 2 are read.
-                while (nIndex < (gridRecips.Rows.Count-1))
+                // Only the rows added as recipients have an index. With three filled rows and one
+                // without a number, indexes 0 to 2 are read.
+                while (nIndex < m_nRecipients)
                 {
                     // This blocks the UI thread until FaxTalk reports the ID for this index. A
                     // throw from either call ends the loop and leaves the IDs read so far.
@@ -311,7 +319,7 @@ namespace FaxTalkAPIClient
         {
             bool bDone = false;
             bool bFirst = true;
-            string sEntry;
+            string sEntry = null;
 
             FaxTalkLog ftl = new FaxTalkLog();
             if (ftl == null)
@@ -323,6 +331,7 @@ namespace FaxTalkAPIClient
             {
                 try
                 {
+                    sEntry = null;
                     int nChange = 0;
                     bool bPossibleChange = ftl.GetFolderChangeCounter((short)3, "0", ref nChange);
                     if (bFirst)
@@ -366,6 +375,8 @@ namespace FaxTalkAPIClient
                 {
                     Int64 nLastError = ftl.GetLastError();
                     MessageBox.Show(ex.Message);
+                    // A failed list read ends the loop; an entry whose own reads fail is skipped.
+                    if (sEntry == null) bDone = true;
                 }
             }
             ftl.Done();
@@ -376,7 +387,7 @@ namespace FaxTalkAPIClient
         {
             bool bDone = false;
             bool bFirst = true;
-            string sEntry;
+            string sEntry = null;
 
             FaxTalkLog ftl = new FaxTalkLog();
             if (ftl == null)
@@ -391,6 +402,7 @@ namespace FaxTalkAPIClient
             {
                 try
                 {
+                    sEntry = null;
                     if (bFirst)
                     {
                         sEntry = ftl.GetRecordListFirst((short)3, "0");
@@ -437,6 +449,8 @@ namespace FaxTalkAPIClient
                 {
                     Int64 nLastError = ftl.GetLastError();
                     MessageBox.Show(ex.Message);
+                    // A failed list read ends the loop; an entry whose own reads fail is skipped.
+                    if (sEntry == null) bDone = true;
                 }
             }
             ftl.Done();

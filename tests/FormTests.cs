@@ -121,7 +121,7 @@ namespace FaxTalkAPIClient.Tests
             Assert.True(Get<Button>("btnAttach").Enabled);
 
             Environment.SetEnvironmentVariable("FAXSTORE", StoreFile("not-a-folder", ""));
-            typeof(Form1).GetMethod("Init", Private).Invoke(m_form, null);
+            Run("OnLaunch");
             Assert.False(Get<Button>("btnAttach").Enabled);
         }
 
