@@ -285,8 +285,8 @@ namespace FaxTalkAPIClient
                 try
                 {
                     int nChange = 0;
-                    bool bPossibleChange = ftl.GetFolderChangeCounter((short)6, "0", ref nChange);
-                    string sEntry = ftl.GetRecordListFirst((short)6, "0");
+                    bool bPossibleChange = ftl.GetFolderChangeCounter(6, "0", ref nChange);
+                    string sEntry = ftl.GetRecordListFirst(6, "0");
                     String sTo = ftl.GetTo(sEntryString);
                     String sNumber = ftl.GetNumber(sEntryString);
                     String sSubject = ftl.GetSubject(sEntryString);
@@ -333,12 +333,12 @@ namespace FaxTalkAPIClient
                 {
                     sEntry = null;
                     int nChange = 0;
-                    bool bPossibleChange = ftl.GetFolderChangeCounter((short)3, "0", ref nChange);
+                    bool bPossibleChange = ftl.GetFolderChangeCounter(3, "0", ref nChange);
                     if (bFirst)
                     {
                         // The list is read with First once and Next after that. An empty string
                         // marks its end and stops the loop.
-                        sEntry = ftl.GetRecordListFirst((short)3, "0");
+                        sEntry = ftl.GetRecordListFirst(3, "0");
                         bFirst = false;
                     }
                     else
@@ -405,7 +405,7 @@ namespace FaxTalkAPIClient
                     sEntry = null;
                     if (bFirst)
                     {
-                        sEntry = ftl.GetRecordListFirst((short)3, "0");
+                        sEntry = ftl.GetRecordListFirst(3, "0");
                         bFirst = false;
                     }
                     else
@@ -474,9 +474,9 @@ namespace FaxTalkAPIClient
                     ftv.ShowViewerScreen((short)(checkBoxViewerUI.CheckState == CheckState.Checked ? 1 : 0));
                     int nIndex = 0;
                     ftv.Init(nIndex);
-                    ftv.OpenFile(sFilename, (short)3);
-                    if (sAttachmentName.Length > 0) ftv.AttachFile(sAttachmentName, (short)3);
-                    ftv.SaveAs(ConvertFilename.Text, (short)0, (short)0);
+                    ftv.OpenFile(sFilename, 3);
+                    if (sAttachmentName.Length > 0) ftv.AttachFile(sAttachmentName, 3);
+                    ftv.SaveAs(ConvertFilename.Text, 0, 0);
                 }
                 catch (Exception ex)
                 {
@@ -546,7 +546,7 @@ namespace FaxTalkAPIClient
                                 ftl2 = new FaxTalkLog();
                                 if (ftl2 != null)
                                 {
-                                    string sEntry2 = ftl2.GetRecordListFirst((short)3, "0");
+                                    string sEntry2 = ftl2.GetRecordListFirst(3, "0");
                                     int nFlags = ftl2.GetFlags(sLogEntry);
                                     // Or-ing in 1 sets the lowest flag bit and keeps the others.
                                     // For example, flags 4 become 5.
